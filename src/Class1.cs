@@ -57,10 +57,10 @@ namespace YourThemewhenWinning
                     var e = bs.EnemyGroup.Alives.Where(enemyUnit=> enemyUnit.Id == bs.BossId).FirstOrDefault();
                     if (p != null && e != null )
                     {
-                        // Integer arithmetic: with MaxHp 50, 50 * 75 / 100 is 37, so 37 HP is
-                        // enough; multiplying before dividing keeps the threshold from truncating
+                        // Integer arithmetic: the player's side is not divided, so 37 HP of 50 (74%) is not
+                        // enough; multiplying before dividing keeps the boss threshold from truncating
                         // to 0 for small MaxHp.
-                        if (p.Hp >= p.MaxHp * 75 / 100 && e.Hp <= e.MaxHp * 25 / 100)
+                        if (p.Hp * 100 >= p.MaxHp * 75 && e.Hp <= e.MaxHp * 25 / 100)
                         {
                             // A player Id with no BgmConfig entry falls back to the "Reimu" theme.
                             AudioManager.PlayInLayer1(BgmConfig.FromID(GameMaster.Instance.CurrentGameRun.Battle.Player.Id) != null ? GameMaster.Instance.CurrentGameRun.Battle.Player.Id : "Reimu");
